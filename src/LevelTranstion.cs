@@ -41,7 +41,7 @@ public class LevelTranstion : MonoBehaviour
         {
             if(Input.GetKeyDown("c") || Input.GetKeyDown("joystick button 2"))
             {
-                GetComponent<MovementInput>().enabled = false;
+                GetComponent<PlayerControl>().enabled = false;
                 DialogueUI.SetActive(true);
                 // Gives the controller a focused button, otherwise navigation has nothing
                 // selected.
@@ -84,7 +84,7 @@ public class LevelTranstion : MonoBehaviour
 
     public void OnClickNo()
     {
-        GetComponent<MovementInput>().enabled = true;
+        GetComponent<PlayerControl>().enabled = true;
         InteractPrompt.SetActive(false);
         DialogueUI.SetActive(false);
     }
