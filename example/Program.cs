@@ -18,11 +18,18 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Scenes.Register();
-		SceneManager.LoadScene(args.Length > 0 ? args[0] : "Title");
-		Application.RunFrame();
+		Load(args.Length > 0 ? args[0] : "Title");
 		string line;
 		while (!Application.HasQuit && (line = Console.ReadLine()) != null)
 			Run(line);
+	}
+
+	// Builds the scene at the end of a frame, then runs its first frame, where its behaviours start.
+	public static void Load(string scene)
+	{
+		SceneManager.LoadScene(scene);
+		Application.RunFrame();
+		Application.RunFrame();
 	}
 
 	/// <summary>
@@ -96,7 +103,11 @@ public static class Program
 			Console.WriteLine($"unknown command: {line}");
 			return;
 		}
+		string scene = SceneManager.GetActiveScene().name;
 		for (int i = 0; i < frames && !Application.HasQuit; i++)
+			Application.RunFrame();
+		// A scene loaded at the end of the last frame starts before the next command.
+		if (SceneManager.GetActiveScene().name != scene)
 			Application.RunFrame();
 	}
 
