@@ -536,10 +536,14 @@ public class BattleStateMachine : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Ends the turn with whatever PlayerChoice holds; no attacker fields are set here.
+	/// Ends the turn without an attack's sound or animation; the player still runs its turn.
 	/// </summary>
 	public void OnClickItems()
 	{
+		PlayerChoice.Attacker = PlayersToManage[0].name;
+		PlayerChoice.AttackersGameObject = PlayersToManage[0];
+		PlayerChoice.Type = "Player";
+		PlayerChoice.AttackersTarget = EnemyInBattle[UnityEngine.Random.Range(0, EnemyInBattle.Count)];
 		AttackPanel.SetActive(false);
 		PlayerInput = PlayerGUI.Done;
 	}

@@ -228,9 +228,9 @@ public class PlayerStateMachine : MonoBehaviour
 		}
 
 		HitSpark.SetActive(false);
-		// TimeSlashing is not cleared here.
 		BSM.LightningBlasting = false;
 		BSM.LightningSlashing = false;
+		BSM.TimeSlashing = false;
 		//make that they dont do random types of attacks per enemy
 		PlayerAnim.SetBool("isThunder", false);
 		PlayerAnim.SetBool("IsSlash", false);
