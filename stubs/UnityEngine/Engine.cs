@@ -345,7 +345,6 @@ namespace UnityEngine.SceneManagement
 			pending = null;
 			foreach (GameObject o in GameObject.all.Where(o => !o.kept))
 				o.Kill();
-			GameObject.all.RemoveAll(o => o.destroyed);
 			Console.WriteLine($"scene: {loaded}");
 			scenes[loaded]();
 		}
