@@ -48,6 +48,13 @@ public abstract class Game
 
 	protected static Vector3 At(string name) => GameObject.Find(name).transform.position;
 
+	// Degrees that the object's forward is turned from +z toward +x.
+	protected static float Heading(string name)
+	{
+		Vector3 forward = GameObject.Find(name).transform.forward;
+		return MathF.Atan2(forward.x, forward.z) * 180f / MathF.PI;
+	}
+
 	protected static string Selected => UnityEngine.Object.FindObjectsOfType<EventSystem>()[0].currentSelectedGameObject?.name;
 
 	protected static string Scene => SceneManager.GetActiveScene().name;

@@ -111,11 +111,10 @@ public class JobTests : Game
 	{
 		Load("Temp");
 		Run("wait 0.02");
-		Vector3 before = GameObject.Find("Enemy").transform.forward;
+		float before = Heading("Enemy");
 		Run("wait 2");
-		Vector3 after = GameObject.Find("Enemy").transform.forward;
-		Assert.Equal(30f, (System.MathF.Atan2(after.x, after.z) - System.MathF.Atan2(before.x, before.z)) * 180f / System.MathF.PI, 2);
-		Assert.Equal(0f, after.y, 4);
+		Assert.Equal(30f, Heading("Enemy") - before, 2);
+		Assert.Equal(0f, GameObject.Find("Enemy").transform.forward.y, 4);
 	}
 
 	[Fact]
@@ -230,10 +229,9 @@ public class JobTests : Game
 	{
 		ToMenu();
 		Run("click Magic", "wait 0.02");
-		Vector3 before = GameObject.Find("PlayerCastRune").transform.forward;
+		float before = Heading("PlayerCastRune");
 		Run("wait 0.5");
-		Vector3 after = GameObject.Find("PlayerCastRune").transform.forward;
-		Assert.Equal(45f, (System.MathF.Atan2(after.x, after.z) - System.MathF.Atan2(before.x, before.z)) * 180f / System.MathF.PI, 2);
+		Assert.Equal(45f, Heading("PlayerCastRune") - before, 2);
 		GameObject spark = Psm.HitSpark;
 		spark.SetActive(true);
 		Run("wait 0.9");
