@@ -414,7 +414,8 @@ public class BattleStateMachine : MonoBehaviour
 
 	public void OnClickKick()
 	{
-		// The first pick fills slot 1 and every later pick overwrites slot 2. Sources 1 and 2
+		// The first pick fills slot 1 and every later pick overwrites slot 2, hiding the buttons
+		// of the pair it replaces, so one button-3 press casts at most one combo. Sources 1 and 2
 		// serve slot 1, sources 3 and 4 serve slot 2, so both scans can sound together. The card
 		// sound starts when the scan clip ends.
 		if (Card1 == 0)
@@ -427,6 +428,7 @@ public class BattleStateMachine : MonoBehaviour
 		}
 		else
 		{
+			HideComboButtons();
 			Card2 = 5;
 			SoundSource3.clip = CardScan;
 			SoundSource4.clip = KickAudio;
@@ -447,6 +449,7 @@ public class BattleStateMachine : MonoBehaviour
 		}
 		else
 		{
+			HideComboButtons();
 			Card2 = 9;
 			SoundSource3.clip = CardScan;
 			SoundSource4.clip = MachAudio;
@@ -467,6 +470,7 @@ public class BattleStateMachine : MonoBehaviour
 		}
 		else
 		{
+			HideComboButtons();
 			Card2 = 7;
 			SoundSource3.clip = CardScan;
 			SoundSource4.clip = MetalAudio;
@@ -487,6 +491,7 @@ public class BattleStateMachine : MonoBehaviour
 		}
 		else
 		{
+			HideComboButtons();
 			Card2 = 10;
 			SoundSource3.clip = CardScan;
 			SoundSource4.clip = TimeAudio;
@@ -507,6 +512,7 @@ public class BattleStateMachine : MonoBehaviour
 		}
 		else
 		{
+			HideComboButtons();
 			Card2 = 2;
 			SoundSource3.clip = CardScan;
 			SoundSource4.clip = SlashAudio;
@@ -527,6 +533,7 @@ public class BattleStateMachine : MonoBehaviour
 		}
 		else
 		{
+			HideComboButtons();
 			Card2 = 6;
 			SoundSource3.clip = CardScan;
 			SoundSource4.clip = ThunderAudio;
@@ -578,13 +585,23 @@ public class BattleStateMachine : MonoBehaviour
 		MyEvent.SetSelectedGameObject(FirstMagicButton);
 	}
 
+	// Update shows again the button of the pair that is picked now.
+	private void HideComboButtons()
+	{
+		ClearButton.SetActive(false);
+		LightningBlastButton.SetActive(false);
+		LightningSlashButton.SetActive(false);
+		TimeSlashButton.SetActive(false);
+	}
+
 	public void OnClickLightningBlastButton()
 	{
-		// The cost comes off first. If MP drops below zero the cast is dropped and Activate
-		// rebuilds the menu with a new HandleTurns.
+		// The cost comes off first. If MP drops below zero the cost is given back, the cast is
+		// dropped and Activate rebuilds the menu with a new HandleTurns.
 		PSM.Player.curMP -= 5f;
 		if (PSM.Player.curMP < 0f)
 		{
+			PSM.Player.curMP += 5f;
 			PlayerInput = PlayerGUI.Activate;
 			return;
 		}
@@ -617,6 +634,7 @@ public class BattleStateMachine : MonoBehaviour
 		PSM.Player.curMP -= 10f;
 		if (PSM.Player.curMP < 0f)
 		{
+			PSM.Player.curMP += 10f;
 			PlayerInput = PlayerGUI.Activate;
 			return;
 		}
@@ -648,6 +666,7 @@ public class BattleStateMachine : MonoBehaviour
 		PSM.Player.curMP -= 10f;
 		if (PSM.Player.curMP < 0f)
 		{
+			PSM.Player.curMP += 10f;
 			PlayerInput = PlayerGUI.Activate;
 			return;
 		}

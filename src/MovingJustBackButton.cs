@@ -62,6 +62,6 @@ public class MovingJustBackButton : MonoBehaviour, IPointerEnterHandler, IPointe
     public void ClickingDown()
     {
         transform.DOPunchPosition(Vector3.down * 3, .5f, 8, 1);
-        transform.DOMove(new Vector3(StartSpot.x, StartSpot.y, StartSpot.z), .5f);
+        transform.DOMove(new Vector3(StartSpot.x, StartSpot.y, StartSpot.z), .5f).SetDelay(.5f);
     }
 }

@@ -60,6 +60,6 @@ public class TestingButtonMove : MonoBehaviour, IPointerEnterHandler, IPointerEx
     {
         // Press dips it and sends it back to rest while it is still selected.
         transform.DOPunchPosition(Vector3.down * 3, .5f, 8, 1);
-        transform.DOMove(new Vector3(StartSpot.x, StartSpot.y, StartSpot.z), .5f);
+        transform.DOMove(new Vector3(StartSpot.x, StartSpot.y, StartSpot.z), .5f).SetDelay(.5f);
     }
 }

@@ -46,7 +46,7 @@ public class JobTests : Game
 		Assert.True(Heard("ClickSound"));
 		Run("hover TitleScreen", "wait 0.5");
 		Assert.Equal(new Vector3(400f, 200f, 0f), demo.position);
-		Run("hover Demo", "wait 0.5", "click Demo", "wait 0.5");
+		Run("hover Demo", "wait 0.5", "click Demo", "wait 1");
 		Assert.Equal(new Vector3(400f, 200f, 0f), demo.position);
 		Run("hover Back", "wait 0.5");
 		Assert.Equal(new Vector3(70f, 50f, 0f), At("Back"));

@@ -53,7 +53,7 @@ public class RuleTests : Game
 		Assert.Equal(60f, Esm.enemy.curHP);
 		Assert.Empty(Bsm.PerformList);
 		Assert.True(Active("AttackPanel") && !Active("MagicPanel") && !Active("MagicPanel2"));
-		Assert.Equal("AP: 0/20", GameObject.Find("PlayerAPText").GetComponent<Text>().text);
+		Assert.Equal($"AP: {mp}/20", GameObject.Find("PlayerAPText").GetComponent<Text>().text);
 	}
 
 	[Fact]
@@ -75,6 +75,9 @@ public class RuleTests : Game
 		Assert.Equal(("Thunder", "Kick"), (Slot(1), Slot(2)));
 		Run("click Slash", "wait 0.02");
 		Assert.Equal(("Thunder", "Slash"), (Slot(1), Slot(2)));
+		Assert.True(Active("Lightning Slash") && !Active("Lightning Blast"));
+		Run("key joystick button 3");
+		Assert.Equal(10f, Psm.Player.curMP);
 	}
 
 	[Theory]

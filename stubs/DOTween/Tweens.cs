@@ -1,6 +1,6 @@
-// Small working replacement for the three DOTween calls that src/ makes, written from those
-// callers and not from the library's source. Each tween advances with the engine's frames, on a
-// coroutine of one kept object, until its duration is over.
+// Small working replacement for the three DOTween calls that src/ makes and SetDelay, written
+// from those callers and not from the library's source. Each tween advances with the engine's
+// frames, on a coroutine of one kept object, until its delay and duration are over.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -13,10 +13,10 @@ namespace DG.Tweening
 		static TweenRunner runner;
 
 		// Moves from where the transform is now to endValue, evenly over duration.
-		public static void DOMove(this Transform target, Vector3 endValue, float duration)
+		public static Tween DOMove(this Transform target, Vector3 endValue, float duration)
 		{
 			Vector3 start = target.position;
-			Play(duration, t => target.position = start + (endValue - start) * t);
+			return Play(duration, t => target.position = start + (endValue - start) * t);
 		}
 
 		// Shakes about the start toward punch, vibrato half-swings that die away, and ends where it
@@ -37,7 +37,15 @@ namespace DG.Tweening
 			Play(duration, t => target.color = new Color(target.color.r, target.color.g, target.color.b, start + (endValue - start) * t));
 		}
 
-		static void Play(float duration, Action<float> apply)
+		// Holds the tween back for delay seconds before it starts to move; it still moves from where
+		// the target was when it was made.
+		public static Tween SetDelay(this Tween tween, float delay)
+		{
+			tween.delay = delay;
+			return tween;
+		}
+
+		static Tween Play(float duration, Action<float> apply)
 		{
 			if (runner == null)
 			{
@@ -45,18 +53,28 @@ namespace DG.Tweening
 				UnityEngine.Object.DontDestroyOnLoad(host);
 				runner = host.AddComponent<TweenRunner>();
 			}
-			runner.StartCoroutine(Run(duration, apply));
+			Tween tween = new Tween();
+			runner.StartCoroutine(Run(tween, duration, apply));
+			return tween;
 		}
 
-		static IEnumerator Run(float duration, Action<float> apply)
+		// The delay is read after the first frame, once the caller has had its chance to set it.
+		static IEnumerator Run(Tween tween, float duration, Action<float> apply)
 		{
-			for (float elapsed = 0f; elapsed < duration;)
+			for (float elapsed = 0f; elapsed < tween.delay + duration;)
 			{
 				yield return null;
 				elapsed += Time.deltaTime;
-				apply(Mathf.Clamp(elapsed / duration, 0f, 1f));
+				if (elapsed > tween.delay)
+					apply(Mathf.Clamp((elapsed - tween.delay) / duration, 0f, 1f));
 			}
 		}
+	}
+
+	// What a DO call hands back, for SetDelay.
+	public class Tween
+	{
+		public float delay;
 	}
 
 	public class TweenRunner : MonoBehaviour
