@@ -231,18 +231,18 @@ public class BattleStateMachine : MonoBehaviour
 		{
 			// Attacker is a GameObject name. If Type is neither "Enemy" nor "Player", nothing
 			// starts, but the state still moves to perform.
-			GameObject gameObject = GameObject.Find(PerformList[0].Attacker);
+			GameObject performer = GameObject.Find(PerformList[0].Attacker);
 			if (PerformList[0].Type == "Enemy")
 			{
-				EnemyStateMachine component = gameObject.GetComponent<EnemyStateMachine>();
-				component.PlayerToAttack = PerformList[0].AttackersTarget;
-				component.CurrentState = EnemyStateMachine.TurnState.action;
+				EnemyStateMachine enemyMachine = performer.GetComponent<EnemyStateMachine>();
+				enemyMachine.PlayerToAttack = PerformList[0].AttackersTarget;
+				enemyMachine.CurrentState = EnemyStateMachine.TurnState.action;
 			}
 			if (PerformList[0].Type == "Player")
 			{
-				PlayerStateMachine component2 = gameObject.GetComponent<PlayerStateMachine>();
-				component2.EnemyToAttack = PerformList[0].AttackersTarget;
-				component2.CurrentState = PlayerStateMachine.TurnState.action;
+				PlayerStateMachine playerMachine = performer.GetComponent<PlayerStateMachine>();
+				playerMachine.EnemyToAttack = PerformList[0].AttackersTarget;
+				playerMachine.CurrentState = PlayerStateMachine.TurnState.action;
 			}
 			battleState = PerformAction.perform;
 			break;
@@ -322,7 +322,7 @@ public class BattleStateMachine : MonoBehaviour
 		}
 		// With no MP left, neither the combo buttons nor Clear are offered. Returning here skips
 		// only those checks.
-		if (!(PSM.Player.curMP > 0f))
+		if (PSM.Player.curMP <= 0f)
 		{
 			return;
 		}
@@ -364,9 +364,9 @@ public class BattleStateMachine : MonoBehaviour
 		}
 	}
 
-	public void CollectActions(HandleTurns Input)
+	public void CollectActions(HandleTurns turn)
 	{
-		PerformList.Add(Input);
+		PerformList.Add(turn);
 	}
 
 	public void OnClickMagic()
@@ -374,7 +374,7 @@ public class BattleStateMachine : MonoBehaviour
 		PlayerCastRune.SetActive(true);
 		SoundSource1.clip = MagicMenu;
 		SoundSource1.Play();
-		PlayerAnim.SetBool("IsCasting", value: true);
+		PlayerAnim.SetBool("IsCasting", true);
 		AttackPanel.SetActive(false);
 		MagicPanel.SetActive(true);
 		MyEvent.SetSelectedGameObject(FirstMagicButton);
@@ -395,7 +395,7 @@ public class BattleStateMachine : MonoBehaviour
 		SoundSource1.clip = BackButton;
 		SoundSource1.Play();
 		PlayerAnim.SetTrigger("HitBack");
-		PlayerAnim.SetBool("IsCasting", value: false);
+		PlayerAnim.SetBool("IsCasting", false);
 		MagicPanel.SetActive(false);
 		AttackPanel.SetActive(true);
 		PlayerCastRune.SetActive(false);
@@ -607,7 +607,7 @@ public class BattleStateMachine : MonoBehaviour
 		}
 		PlayerCastRune.SetActive(false);
 		LightningBlasting = true;
-		PlayerAnim.SetBool("isThunder", value: true);
+		PlayerAnim.SetBool("isThunder", true);
 		SoundSource6.clip = LightningBlastAudio;
 		SoundSource6.Play();
 		SoundSource3.clip = Grunt2;
@@ -640,7 +640,7 @@ public class BattleStateMachine : MonoBehaviour
 		}
 		PlayerCastRune.SetActive(false);
 		LightningSlashing = true;
-		PlayerAnim.SetBool("IsSlash", value: true);
+		PlayerAnim.SetBool("IsSlash", true);
 		SoundSource6.clip = LightningSlashAudio;
 		SoundSource6.Play();
 		SoundSource3.clip = Grunt3;
@@ -698,12 +698,12 @@ public class BattleStateMachine : MonoBehaviour
 	{
 		SoundSource2.clip = OpenBook;
 		SoundSource2.Play();
-		PlayerAnim.SetBool("IsCasting", value: true);
-		PlayerCastRune.SetActive(value: true);
-		MagicPanel.SetActive(value: false);
-		MagicPanel2.SetActive(value: false);
-		AttackPanel.SetActive(value: false);
-		BookPanel.SetActive(value: true);
+		PlayerAnim.SetBool("IsCasting", true);
+		PlayerCastRune.SetActive(true);
+		MagicPanel.SetActive(false);
+		MagicPanel2.SetActive(false);
+		AttackPanel.SetActive(false);
+		BookPanel.SetActive(true);
 		MyEvent.SetSelectedGameObject(FirstBookButton);
 	}
 
