@@ -60,7 +60,7 @@ public class EnemyStateMachine : MonoBehaviour
 		cur_cooldown = enemy.speed;
 		CurrentState = TurnState.process;
 		BSM = GameObject.Find("BattleManager").GetComponent<BattleStateMachine>();
-		startposition = base.transform.position;
+		startposition = transform.position;
 	}
 
 	private void Update()
@@ -93,7 +93,7 @@ public class EnemyStateMachine : MonoBehaviour
 		HandleTurns handleTurns = new HandleTurns();
 		handleTurns.Attacker = enemy.name;
 		handleTurns.Type = "Enemy";
-		handleTurns.AttackersGameObject = base.gameObject;
+		handleTurns.AttackersGameObject = gameObject;
 		handleTurns.AttackersTarget = BSM.PlayerInBattle[Random.Range(0, BSM.PlayerInBattle.Count)];
 		BSM.CollectActions(handleTurns);
 	}
@@ -101,8 +101,8 @@ public class EnemyStateMachine : MonoBehaviour
 	private void UpgradeProgressBar()
 	{
 		cur_cooldown += Time.deltaTime;
-		float num = cur_cooldown / max_cooldown;
-		ProgressBar.transform.localScale = new Vector3(Mathf.Clamp(num, 0f, 1f), ProgressBar.transform.localScale.y, ProgressBar.transform.localScale.z);
+		float calc_cooldown = cur_cooldown / max_cooldown;
+		ProgressBar.transform.localScale = new Vector3(Mathf.Clamp(calc_cooldown, 0f, 1f), ProgressBar.transform.localScale.y, ProgressBar.transform.localScale.z);
 		if (cur_cooldown >= max_cooldown)
 		{
 			CurrentState = TurnState.selecting;
